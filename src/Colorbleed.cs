@@ -37,16 +37,14 @@ namespace Ixronor.Colorbleeding.Demo
                     sum += eToTheX;
                 }
             }
-            // Dividing by that sum makes samples 0..size-1 add up to 1, so blurring keeps overall
+            // Dividing by that sum makes all written samples add up to 1, so blurring keeps overall
             // brightness.
-            for (int i = 0; i < size; i++)
+            for (int i = 0; i <= size / 2 * 2; i++)
             { //normalizzazione: somma delle aree deve essere = 1
                 samples[i] /= sum;
             }
-            // Re-summing after normalisation gives about 1 when every written index lies below
-            // size.
             gaussianWeight = 0f;
-            for (int i = 0; i < size; i++)
+            for (int i = 0; i <= size / 2 * 2; i++)
             {
                 gaussianWeight += samples[i].x;
             }
@@ -61,11 +59,9 @@ namespace Ixronor.Colorbleeding.Demo
 
         private void SetSampleSet(String name, Material CBMaterial, Vector4[] samples)
         {
-            // The copy happens only when the length changes, so a new array with the same length
-            // leaves samplesLarge holding the old values.
+            Array.Copy(samples, samplesLarge, samples.Length);
             if (lastSamplesLength != samples.Length)
             {
-                Array.Copy(samples, samplesLarge, samples.Length);
                 lastSamplesLength = samples.Length;
             }
 

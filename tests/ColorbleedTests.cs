@@ -28,16 +28,24 @@ namespace Ixronor.Colorbleeding.Tests
             String badge = "GUI draws dioTextureSmall at (x:768, y:640, width:256, height:128)\n";
             Assert.Equal("Blit: copy without material\n" + badge + "Blit: through material Hidden/Colorbleed\n" + badge, Run());
 
-            Material material = Program.Start().CBMaterial;
+            Colorbleed colorbleed = Program.Start();
+            AssertKernel(colorbleed.CBMaterial, 9);
+            colorbleed.samples = 4;
+            Program.Send(colorbleed, "Start");
+            AssertKernel(colorbleed.CBMaterial, 5);
+        }
+
+        private static void AssertKernel(Material material, int count)
+        {
             Vector4[] samples = material.GetVectorArray("_Samples");
             float sum = 0;
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < count; i++)
             {
-                Assert.Equal(samples[i].x, samples[8 - i].x);
+                Assert.Equal(samples[i].x, samples[count - 1 - i].x);
                 sum += samples[i].x;
             }
             Assert.Equal(1f, sum, 4);
-            Assert.All(samples[9..], sample => Assert.Equal(0f, sample.x));
+            Assert.All(samples[count..], sample => Assert.Equal(0f, sample.x));
             Assert.Equal(1f, material.GetFloat("_GaussianWeight"), 4);
         }
 
