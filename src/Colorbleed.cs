@@ -125,6 +125,7 @@ namespace Ixronor.Colorbleeding.Demo
                     defaultSamples.SetSize(666);
                 }
 			    catch(Exception){
+				    GL.PopMatrix();
 				    defaultSamples.SetSize(0);
 			    }
             }
