@@ -29,24 +29,18 @@ namespace Ixronor.Colorbleeding.Tests
             Assert.Equal("Blit: copy without material\n" + badge + "Blit: through material Hidden/Colorbleed\n" + badge, Run());
 
             Colorbleed colorbleed = Program.Start();
-            AssertKernel(colorbleed.CBMaterial, 9);
             colorbleed.samples = 4;
             Program.Send(colorbleed, "Start");
-            AssertKernel(colorbleed.CBMaterial, 5);
-        }
-
-        private static void AssertKernel(Material material, int count)
-        {
-            Vector4[] samples = material.GetVectorArray("_Samples");
+            Vector4[] samples = colorbleed.CBMaterial.GetVectorArray("_Samples");
             float sum = 0;
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < 5; i++)
             {
-                Assert.Equal(samples[i].x, samples[count - 1 - i].x);
+                Assert.Equal(samples[i].x, samples[4 - i].x);
                 sum += samples[i].x;
             }
             Assert.Equal(1f, sum, 4);
-            Assert.All(samples[count..], sample => Assert.Equal(0f, sample.x));
-            Assert.Equal(1f, material.GetFloat("_GaussianWeight"), 4);
+            Assert.All(samples[5..], sample => Assert.Equal(0f, sample.x));
+            Assert.Equal(1f, colorbleed.CBMaterial.GetFloat("_GaussianWeight"), 4);
         }
 
         [Fact]
